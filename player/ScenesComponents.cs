@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class ScenesComponents
+{
+    public static void Register()
+    {
+    }
+}

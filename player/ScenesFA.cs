@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class ScenesFA
+{
+    public static void Register()
+    {
+    }
+}

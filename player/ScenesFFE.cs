@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class ScenesFFE
+{
+    public static void Register()
+    {
+    }
+}

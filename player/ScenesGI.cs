@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class ScenesGI
+{
+    public static void Register()
+    {
+    }
+}

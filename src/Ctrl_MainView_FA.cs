@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Ctrl_MainView_FA : MonoBehaviour {
+    public int camPos;
+}

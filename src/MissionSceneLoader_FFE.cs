@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MissionSceneLoader_FFE : MonoBehaviour {
+    public void LoadMissionScene(int sceneNum, int isItalyMission) { }
+}
