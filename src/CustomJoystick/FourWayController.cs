@@ -30,7 +30,7 @@ namespace CustomJoystick
 				{
 					float currentRadian = Vector3.Dot(inputVector, directionalVectors[i]);
 					float comparisonOperator = currentRadian - closestRadian;
-					if(comparisonOperator < 0)
+					if(comparisonOperator > 0)
 					{
 						closestVector = directionalVectors[i];
 						closestRadian = currentRadian;

@@ -177,7 +177,7 @@ namespace UnityEngine
             c.enabled = enabled;
             for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(c, World.CopySerialised(f.GetValue(this)));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly) f.SetValue(c, World.CopySerialised(f.GetValue(this)));
             return c;
         }
     }
