@@ -1,10 +1,11 @@
 /*
  * Drives a dropped bomb from launch to impact. Awake sets its speed, adds a small aim spread and
  * starts its sound. It also probes nearby for an OurForces-tagged aircraft to copy that aircraft's
- * speed and type. Update arms the bomb after 0.5 seconds by enlarging its trigger. Each physics
- * step, FixedUpdate steers guided bombs (type_Bomb 1), holds the speed along the nose and, for
- * aircraftType 1, adds a growing drop. A Land trigger spawns one explosion. OnGUI draws a green or
- * red crosshair over guided bombs by affiliatedGroup.
+ * speed, type, number and order, and takes our side (affiliatedGroup 1). Update arms the bomb
+ * after 0.5 seconds by enlarging its trigger. Each physics step, FixedUpdate steers guided bombs
+ * (type_Bomb 1), holds the speed along the nose and, for aircraftType 1, adds a growing drop. A
+ * Land trigger spawns one explosion. OnGUI draws a green or red crosshair over guided bombs by
+ * affiliatedGroup.
  */
 using UnityEngine;
 
@@ -72,11 +73,15 @@ public class Bomb_FA : MonoBehaviour
 			Physics.Raycast (transform.position, transform.TransformDirection(Vector3.right * -100), out hit, 50))
 		{
 			// Only the first ray that hits anything is checked. A non-OurForces hit leaves the
-			// speed at 300 and aircraftType at 0, so the bomb gets no drop.
+			// speed at 300 and aircraftType at 0, so the bomb gets no drop, and leaves number,
+			// order and side at 0, so a guided bomb is not steered.
 			if (hit.collider.gameObject.tag == "OurForces")
 			{
 				velocityBomb = hit.collider.gameObject.GetComponent<Rigidbody> ().velocity.magnitude;
 				aircraftType = hit.collider.gameObject.GetComponent<Ctrl_Aircraft_FA> ().type_Aircraft;
+				aircraftNum = hit.collider.gameObject.GetComponent<Ctrl_Aircraft_FA> ().viewNum_OurForces;
+				aircraftOrder = hit.collider.gameObject.GetComponent<Ctrl_Aircraft_FA> ().flightOrder;
+				affiliatedGroup = 1;
 			}
 		}
 

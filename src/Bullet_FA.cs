@@ -43,7 +43,7 @@ public class Bullet_FA : MonoBehaviour
 		Destroy (this.gameObject, 5);
 	}
 
-	void OnTriggernEnter(Collider other)
+	void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "Enemy" ||
 			other.gameObject.tag == "OurForces")

@@ -363,7 +363,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
     {
         if (type_Aircraft == 0)
         {
-            for (int i = viewNum + 1; i < sizeOfFormation_OurForces; i++)
+            for (int i = viewNum + 1; i < formationNum_OurForces[viewNum] + sizeOfFormation_OurForces; i++)
             {
                 if (isLeader_OurForces[i] == 0)
                 {
@@ -381,7 +381,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
 
         if (type_Aircraft == 1)
         {
-            for (int i = viewNum + 1; i < sizeOfFormationBomber_OurForces; i++)
+            for (int i = viewNum + 1; i < formationNum_OurForces[viewNum] + sizeOfFormationBomber_OurForces; i++)
             {
                 if (isLeader_OurForces[i] == 0)
                 {
@@ -399,7 +399,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
 
         if (type_Aircraft == 2)
         {
-            for (int i = viewNum + 1; i < sizeOfFormationJet_OurForces; i++)
+            for (int i = viewNum + 1; i < formationNum_OurForces[viewNum] + sizeOfFormationJet_OurForces; i++)
             {
                 if (isLeader_OurForces[i] == 0)
                 {
@@ -417,7 +417,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
 
         if (type_Aircraft == 3)
         {
-            for (int i = viewNum + 1; i < sizeOfFormationHel_OurForces; i++)
+            for (int i = viewNum + 1; i < formationNum_OurForces[viewNum] + sizeOfFormationHel_OurForces; i++)
             {
                 if (isLeader_OurForces[i] == 0)
                 {
@@ -818,7 +818,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
 
     public void Init_NewFormationLeader_Enemy(int viewNum, int type_Aircraft) {
         if (type_Aircraft == 0) {
-		    for (int i=viewNum+1; i<sizeOfFormation_Enemy; i++) {
+		    for (int i=viewNum+1; i<formationNum_Enemy[viewNum]+sizeOfFormation_Enemy; i++) {
                 if (isLeader_Enemy[i] == 0) {
                     if (status_Enemy[i] == 1 || status_Enemy[i] == -1) {
                         if (formationNum_Enemy[i] == formationNum_Enemy[viewNum]) {
@@ -831,7 +831,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
         }
 
         if (type_Aircraft == 1) {
-		    for (int i=viewNum+1; i<sizeOfFormationBomber_Enemy; i++) {
+		    for (int i=viewNum+1; i<formationNum_Enemy[viewNum]+sizeOfFormationBomber_Enemy; i++) {
                 if (isLeader_Enemy[i] == 0) {
                     if (status_Enemy[i] == 1 || status_Enemy[i] == -1) {
                         if (formationNum_Enemy[i] == formationNum_Enemy[viewNum]) {
@@ -844,7 +844,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
         }
 
         if (type_Aircraft == 2) {
-		    for (int i=viewNum+1; i<sizeOfFormationJet_Enemy; i++) {
+		    for (int i=viewNum+1; i<formationNum_Enemy[viewNum]+sizeOfFormationJet_Enemy; i++) {
                 if (isLeader_Enemy[i] == 0) {
                     if (status_Enemy[i] == 1 || status_Enemy[i] == -1) {
                         if (formationNum_Enemy[i] == formationNum_Enemy[viewNum]) {
@@ -857,7 +857,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
         }
 
         if (type_Aircraft == 3) {
-		    for (int i=viewNum+1; i<sizeOfFormationHel_Enemy; i++) {
+		    for (int i=viewNum+1; i<formationNum_Enemy[viewNum]+sizeOfFormationHel_Enemy; i++) {
                 if (isLeader_Enemy[i] == 0) {
                     if (status_Enemy[i] == 1 || status_Enemy[i] == -1) {
                         if (formationNum_Enemy[i] == formationNum_Enemy[viewNum]) {
