@@ -422,17 +422,17 @@ public class Ctrl_Soldier_GI : MonoBehaviour {
 					{
 						haveMyTarget = true;
 
-						if (missionPlayManager.signal_Tactics == 0)
+						if (missionPlayManager.signal_EnemyTactics == 0)
 						{
 							activated_DefenseTactic = false;
 						}
 
-						if (missionPlayManager.signal_Tactics == 1)
+						if (missionPlayManager.signal_EnemyTactics == 1)
 						{
 							activated_DefenseTactic = true;
 						}
 
-						if (missionPlayManager.signal_Tactics == 2)
+						if (missionPlayManager.signal_EnemyTactics == 2)
 						{
 							activated_DefenseTactic = false;
 						}

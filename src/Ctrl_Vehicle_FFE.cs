@@ -171,13 +171,13 @@ public class Ctrl_Vehicle_FFE : MonoBehaviour
                                 transform.TransformPoint(Vector3.right * 9 + Vector3.up * 550), this.transform.up * -1,
                                 out hitRight, 2000))
                         {
-                            if (hitLand.collider.gameObject.CompareTag("Land"))
+                            if (hitFront.collider.gameObject.CompareTag("Land"))
                             {
-                                if (hitLand.collider.gameObject.CompareTag("Land"))
+                                if (hitBehind.collider.gameObject.CompareTag("Land"))
                                 {
-                                    if (hitLand.collider.gameObject.CompareTag("Land"))
+                                    if (hitLeft.collider.gameObject.CompareTag("Land"))
                                     {
-                                        if (hitLand.collider.gameObject.CompareTag("Land"))
+                                        if (hitRight.collider.gameObject.CompareTag("Land"))
                                         {
                                             distanceFront = Vector3.Distance(
                                                 transform.TransformPoint(Vector3.forward * 5 + Vector3.up * 550),

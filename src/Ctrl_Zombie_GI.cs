@@ -292,13 +292,13 @@ public class Ctrl_Zombie_GI : MonoBehaviour {
 
 				if (hitForward.collider.gameObject.CompareTag("OurForces")){
 					haveMyTarget = true;
-					if (missionPlayManager.signal_Tactics == 0) {
+					if (missionPlayManager.signal_EnemyTactics == 0) {
 						activated_DefenseTactic = false;
 					}
-					if (missionPlayManager.signal_Tactics == 1) {
+					if (missionPlayManager.signal_EnemyTactics == 1) {
 						activated_DefenseTactic = true;
 					}
-					if (missionPlayManager.signal_Tactics == 2) {
+					if (missionPlayManager.signal_EnemyTactics == 2) {
 						activated_DefenseTactic = false;
 					}
 				}

@@ -43,13 +43,13 @@ public class RocketLauncher_GI : MonoBehaviour
 	      int dirRocket = Random.Range(1,9);
 	      
 	      if(dirRocket == 1){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 2){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 3){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 4){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 5){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 6){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 7){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
-	      if(dirRocket == 8){Instantiate(rocket,point_GenRocket1.position,point_GenRocket1.rotation);}
+	      if(dirRocket == 2){Instantiate(rocket,point_GenRocket2.position,point_GenRocket2.rotation);}
+	      if(dirRocket == 3){Instantiate(rocket,point_GenRocket3.position,point_GenRocket3.rotation);}
+	      if(dirRocket == 4){Instantiate(rocket,point_GenRocket4.position,point_GenRocket4.rotation);}
+	      if(dirRocket == 5){Instantiate(rocket,point_GenRocket5.position,point_GenRocket5.rotation);}
+	      if(dirRocket == 6){Instantiate(rocket,point_GenRocket6.position,point_GenRocket6.rotation);}
+	      if(dirRocket == 7){Instantiate(rocket,point_GenRocket7.position,point_GenRocket7.rotation);}
+	      if(dirRocket == 8){Instantiate(rocket,point_GenRocket8.position,point_GenRocket8.rotation);}
 	      
 	      // Resetting to zero drops any overshoot, so at 60 fps the gap is 0.9 s plus up to one
 	      // frame.

@@ -2,8 +2,7 @@
  * Shows a deployed unit's icon gliding from its button slot near the bottom of the screen toward
  * the top centre. Start reads the unit type from MissionPlayManager_GI, precomputes a start and
  * end point for every type, and schedules its own destruction after 5 s. Each OnGUI call draws
- * only the icon matching the type and moves it a fraction closer. Only types 1 to 6 have drawing
- * code.
+ * only the icon matching the type and moves it a fraction closer.
  */
 using UnityEngine;
 
@@ -242,6 +241,27 @@ public class UnitGenEffect_MCR : MonoBehaviour {
 				GUI.Label(new Rect(posHeavyTank_x , posHeavyTank_y , unitButtonSize , unitButtonSize), image_Player_HeavyTank); 
 				posHeavyTank_x = Mathf.Lerp(posHeavyTank_x,desHeavyTank_x,Time.deltaTime * moveScale);
 				posHeavyTank_y = Mathf.Lerp(posHeavyTank_y,desHeavyTank_y,Time.deltaTime * moveScale);
+			}
+
+			if(unitGenerated == 7){
+
+				GUI.Label(new Rect(posJeep_x , posJeep_y , unitButtonSize , unitButtonSize), image_Player_Jeep); 
+				posJeep_x = Mathf.Lerp(posJeep_x,desJeep_x,Time.deltaTime * moveScale);
+				posJeep_y = Mathf.Lerp(posJeep_y,desJeep_y,Time.deltaTime * moveScale);
+			}
+
+			if(unitGenerated == 8){
+
+				GUI.Label(new Rect(posRocketTank_x , posRocketTank_y , unitButtonSize , unitButtonSize), image_Player_RocketTank); 
+				posRocketTank_x = Mathf.Lerp(posRocketTank_x,desRocketTank_x,Time.deltaTime * moveScale);
+				posRocketTank_y = Mathf.Lerp(posRocketTank_y,desRocketTank_y,Time.deltaTime * moveScale);
+			}
+
+			if(unitGenerated == 9){
+
+				GUI.Label(new Rect(posBritishTank_x , posBritishTank_y , unitButtonSize , unitButtonSize), image_Player_BritishTank); 
+				posBritishTank_x = Mathf.Lerp(posBritishTank_x,desBritishTank_x,Time.deltaTime * moveScale);
+				posBritishTank_y = Mathf.Lerp(posBritishTank_y,desBritishTank_y,Time.deltaTime * moveScale);
 			}
 
 
