@@ -63,7 +63,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         internal string state = "";
-        internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void Play(string stateName) { state = stateName; }
         public void SetBool(string name, bool value) { bools[name] = value; }
@@ -71,8 +71,8 @@ namespace UnityEngine
 
         internal override Component CloneFor(GameObject owner)
         {
-            Animator a = new Animator { gameObjectRef = owner, enabled = enabled, state = state };
-            foreach (KeyValuePair<string, bool> kv in bools) a.bools[kv.Key] = kv.Value;
+            Animator a = (Animator)base.CloneFor(owner);
+            a.bools = new Dictionary<string, bool>(bools);
             return a;
         }
     }
@@ -104,16 +104,14 @@ namespace UnityEngine
 
         internal override Component CloneFor(GameObject owner)
         {
-            return new Renderer { gameObjectRef = owner, enabled = enabled };
+            Renderer r = (Renderer)base.CloneFor(owner);
+            r.mat = null;
+            return r;
         }
     }
 
     public class MeshRenderer : Renderer
     {
-        internal override Component CloneFor(GameObject owner)
-        {
-            return new MeshRenderer { gameObjectRef = owner, enabled = enabled };
-        }
     }
 
     public class Texture : Object

@@ -101,11 +101,5 @@ namespace UnityEngine
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d);
         }
-
-        internal override Component CloneFor(GameObject owner)
-        {
-            Transform t = new Transform { gameObjectRef = owner, localPos = localPos, localRot = localRot, localScl = localScl };
-            return t;
-        }
     }
 }
