@@ -11,15 +11,18 @@ namespace UnityEngine
         public float fieldOfView = 60f;
 
         // The camera on the active object tagged MainCamera.
+        static Camera found;
+
         public static Camera main
         {
             get
             {
+                if (found != null && found.enabled && found.CompareTag("MainCamera") && found.gameObject.activeInHierarchy) return found;
                 foreach (GameObject go in World.SceneObjects())
                     if (go.CompareTag("MainCamera") && go.activeInHierarchy)
                     {
                         Camera c = go.GetComponent<Camera>();
-                        if (c != null && c.enabled) return c;
+                        if (c != null && c.enabled) return found = c;
                     }
                 return null;
             }

@@ -8,20 +8,34 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
+        bool on = true;
+
+        public bool enabled { get { return on; } set { on = value; Physics.shapes++; } }
         public bool isTrigger;
 
         internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
         internal virtual Vector3 LocalHalfSize { get { return new Vector3(0.5f, 0.5f, 0.5f); } }
 
+        Vector3 worldMin, worldMax;
+        int worldStamp = -1, worldVersion = -1;
+
+        // The box is worked out again only when a transform on the way up, or a collider's shape, changed.
         internal void WorldBox(out Vector3 min, out Vector3 max)
         {
-            Vector3 c = transform.TransformPoint(LocalCenter);
-            Vector3 s = transform.lossyScale;
-            Vector3 h = LocalHalfSize;
-            h = new Vector3(Math.Abs(h.x * s.x), Math.Abs(h.y * s.y), Math.Abs(h.z * s.z));
-            min = c - h;
-            max = c + h;
+            int stamp = transform.ChainStamp;
+            if (stamp != worldStamp || worldVersion != Physics.shapes)
+            {
+                Vector3 c = transform.TransformPoint(LocalCenter);
+                Vector3 s = transform.lossyScale;
+                Vector3 half = LocalHalfSize;
+                Vector3 h = new Vector3(Math.Abs(half.x * s.x), Math.Abs(half.y * s.y), Math.Abs(half.z * s.z));
+                worldMin = c - h;
+                worldMax = c + h;
+                worldStamp = stamp;
+                worldVersion = Physics.shapes;
+            }
+            min = worldMin;
+            max = worldMax;
         }
 
         internal bool Live { get { return !destroyed && enabled && gameObject.activeInHierarchy && !gameObject.isPrefab; } }
@@ -29,8 +43,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
+        Vector3 boxCenter;
+        Vector3 boxSize = Vector3.one;
+
+        public Vector3 center { get { return boxCenter; } set { boxCenter = value; Physics.shapes++; } }
+        public Vector3 size { get { return boxSize; } set { boxSize = value; Physics.shapes++; } }
 
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalHalfSize { get { return size * 0.5f; } }
@@ -38,8 +55,11 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
-        public float radius = 0.5f;
+        Vector3 sphereCenter;
+        float sphereRadius = 0.5f;
+
+        public Vector3 center { get { return sphereCenter; } set { sphereCenter = value; Physics.shapes++; } }
+        public float radius { get { return sphereRadius; } set { sphereRadius = value; Physics.shapes++; } }
 
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalHalfSize { get { return new Vector3(radius, radius, radius); } }
@@ -78,6 +98,33 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance); }
 
+        // The live colliders and their world boxes, made again only after a transform or a collider changed.
+        static Collider[] packed = new Collider[0];
+        static Vector3[] packedMin = new Vector3[0], packedMax = new Vector3[0];
+        static int packedCount, packedStamp = -1, packedVersion = -1, packedShapes = -1;
+        internal static int shapes;
+
+        static void Pack()
+        {
+            if (packedStamp == Transform.LastStamp && packedVersion == World.Version && packedShapes == shapes) return;
+            List<Collider> live = new List<Collider>(World.Colliders());
+            if (packed.Length < live.Count)
+            {
+                packed = new Collider[live.Count * 2];
+                packedMin = new Vector3[live.Count * 2];
+                packedMax = new Vector3[live.Count * 2];
+            }
+            packedCount = live.Count;
+            for (int i = 0; i < packedCount; i++)
+            {
+                packed[i] = live[i];
+                live[i].WorldBox(out packedMin[i], out packedMax[i]);
+            }
+            packedStamp = Transform.LastStamp;
+            packedVersion = World.Version;
+            packedShapes = shapes;
+        }
+
         // Hits the nearest live collider that the ray enters within maxDistance; a ray that starts
         // inside a box does not hit that box.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
@@ -85,16 +132,16 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;
             if (d.sqrMagnitude == 0f) return false;
+            Pack();
             float best = maxDistance;
             bool found = false;
-            foreach (Collider c in World.Colliders())
+            for (int i = 0; i < packedCount; i++)
             {
-                c.WorldBox(out Vector3 min, out Vector3 max);
                 float t;
-                if (!Enter(origin, d, min, max, out t) || t > best) continue;
+                if (!Enter(origin, d, packedMin[i], packedMax[i], out t) || t > best) continue;
                 best = t;
                 found = true;
-                hitInfo.hitCollider = c;
+                hitInfo.hitCollider = packed[i];
                 hitInfo.hitDistance = t;
                 hitInfo.hitPoint = origin + d * t;
             }
@@ -105,34 +152,34 @@ namespace UnityEngine
         {
             tEnter = 0f;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, mins = { min.x, min.y, min.z }, maxs = { max.x, max.y, max.z };
-            for (int i = 0; i < 3; i++)
-            {
-                if (Math.Abs(ds[i]) < 1e-9f)
-                {
-                    if (os[i] < mins[i] || os[i] > maxs[i]) return false;
-                    continue;
-                }
-                float t1 = (mins[i] - os[i]) / ds[i], t2 = (maxs[i] - os[i]) / ds[i];
-                if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-                tmin = Math.Max(tmin, t1);
-                tmax = Math.Min(tmax, t2);
-            }
+            if (!Slab(o.x, d.x, min.x, max.x, ref tmin, ref tmax) || !Slab(o.y, d.y, min.y, max.y, ref tmin, ref tmax)
+                || !Slab(o.z, d.z, min.z, max.z, ref tmin, ref tmax)) return false;
             if (tmin > tmax || tmin < 0f) return false;
             tEnter = tmin;
+            return true;
+        }
+
+        static bool Slab(float o, float d, float min, float max, ref float tmin, ref float tmax)
+        {
+            if (Math.Abs(d) < 1e-9f) return o >= min && o <= max;
+            float t1 = (min - o) / d, t2 = (max - o) / d;
+            if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+            tmin = Math.Max(tmin, t1);
+            tmax = Math.Min(tmax, t2);
             return true;
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             List<Collider> found = new List<Collider>();
-            foreach (Collider c in World.Colliders())
+            Pack();
+            for (int i = 0; i < packedCount; i++)
             {
-                c.WorldBox(out Vector3 min, out Vector3 max);
+                Vector3 min = packedMin[i], max = packedMax[i];
                 float dx = Math.Max(min.x - position.x, Math.Max(0f, position.x - max.x));
                 float dy = Math.Max(min.y - position.y, Math.Max(0f, position.y - max.y));
                 float dz = Math.Max(min.z - position.z, Math.Max(0f, position.z - max.z));
-                if (dx * dx + dy * dy + dz * dz <= radius * radius) found.Add(c);
+                if (dx * dx + dy * dy + dz * dz <= radius * radius) found.Add(packed[i]);
             }
             return found.ToArray();
         }
@@ -148,10 +195,10 @@ namespace UnityEngine
             foreach (Rigidbody rb in World.Components<Rigidbody>())
                 rb.transform.position = rb.transform.position + rb.velocity * dt;
 
-            List<Collider> live = World.Colliders();
-            int n = live.Count;
-            Vector3[] mins = new Vector3[n], maxs = new Vector3[n];
-            for (int i = 0; i < n; i++) live[i].WorldBox(out mins[i], out maxs[i]);
+            Pack();
+            int n = packedCount;
+            Collider[] live = (Collider[])packed.Clone();
+            Vector3[] mins = (Vector3[])packedMin.Clone(), maxs = (Vector3[])packedMax.Clone();
             int[] order = new int[n];
             for (int i = 0; i < n; i++) order[i] = i;
             Array.Sort(order, (a, b) => mins[a].x.CompareTo(mins[b].x));

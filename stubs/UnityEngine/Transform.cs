@@ -8,13 +8,33 @@ namespace UnityEngine
     {
         internal Transform parentRef;
         internal readonly List<Transform> children = new List<Transform>();
-        internal Vector3 localPos;
-        internal Quaternion localRot = Quaternion.identity;
-        internal Vector3 localScl = Vector3.one;
+        Vector3 localPos;
+        Quaternion localRot = Quaternion.identity;
+        Vector3 localScl = Vector3.one;
 
-        public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
-        public Vector3 localScale { get { return localScl; } set { localScl = value; } }
+        // Raised on every change of the local values, so that a collider knows when its world box
+        // must be worked out again.
+        internal int stamp;
+        static int lastStamp;
+
+        void Touch() { stamp = ++lastStamp; }
+        internal static int LastStamp { get { return lastStamp; } }
+
+        public Vector3 localPosition { get { return localPos; } set { localPos = value; Touch(); } }
+        public Quaternion localRotation { get { return localRot; } set { localRot = value; Touch(); } }
+        public Vector3 localScale { get { return localScl; } set { localScl = value; Touch(); } }
+
+        // The latest change on the way up to the root.
+        internal int ChainStamp
+        {
+            get
+            {
+                int s = stamp;
+                for (Transform t = parentRef; t != null; t = t.parentRef)
+                    if (t.stamp > s) s = t.stamp;
+                return s;
+            }
+        }
 
         public Transform parent { get { return parentRef; } }
 
@@ -35,6 +55,7 @@ namespace UnityEngine
             Quaternion rot = rotation;
             if (parentRef != null) parentRef.children.Remove(this);
             parentRef = newParent;
+            Touch();
             if (newParent != null)
             {
                 newParent.children.Add(this);
@@ -50,19 +71,19 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return parentRef == null ? localPos : parentRef.TransformPoint(localPos); }
-            set { localPos = parentRef == null ? value : parentRef.InverseTransformPoint(value); }
+            set { localPosition = parentRef == null ? value : parentRef.InverseTransformPoint(value); }
         }
 
         public Quaternion rotation
         {
             get { return parentRef == null ? localRot : parentRef.rotation * localRot; }
-            set { localRot = parentRef == null ? value : parentRef.rotation.Inverse() * value; }
+            set { localRotation = parentRef == null ? value : parentRef.rotation.Inverse() * value; }
         }
 
         public Vector3 localEulerAngles
         {
             get { return localRot.eulerAngles; }
-            set { localRot = Quaternion.Euler(value); }
+            set { localRotation = Quaternion.Euler(value); }
         }
 
         internal Vector3 lossyScale
@@ -94,7 +115,7 @@ namespace UnityEngine
 
         // Rotates in local space.
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-        public void Rotate(Vector3 eulers) { localRot = (localRot * Quaternion.Euler(eulers)).Normalized(); }
+        public void Rotate(Vector3 eulers) { localRotation = (localRot * Quaternion.Euler(eulers)).Normalized(); }
 
         public void LookAt(Vector3 worldPosition)
         {

@@ -39,6 +39,7 @@ namespace UnityEngine
         public static bool QuitRequested { get { return Application.quitRequested; } }
 
         internal static int NextId() { return ++lastId; }
+        internal static int Version { get { return version; } }
         internal static void NewIdentity(Object o) { o.id = NextId(); }
 
         // ---- the host's calls ----
@@ -248,7 +249,8 @@ namespace UnityEngine
                 if (!objects[i].destroyed && !objects[i].isPrefab) yield return objects[i];
         }
 
-        internal static List<Collider> Colliders()
+        // The live colliders of the scene; the list is made again only after objects or components changed.
+        internal static IEnumerable<Collider> Colliders()
         {
             if (collidersVersion != version)
             {
@@ -258,7 +260,9 @@ namespace UnityEngine
                         if (c is Collider col) colliders.Add(col);
                 collidersVersion = version;
             }
-            return colliders.FindAll(c => c.Live);
+            List<Collider> all = colliders;
+            for (int i = 0; i < all.Count; i++)
+                if (all[i].Live) yield return all[i];
         }
 
         internal static List<T> Components<T>() where T : Component
@@ -363,8 +367,8 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Value is MonoBehaviour mb) Remap(mb, map);
             copy.name = source.name + "(Clone)";
-            copy.transform.localPos = position;
-            copy.transform.localRot = rotation;
+            copy.transform.localPosition = position;
+            copy.transform.localRotation = rotation;
             AwakeHierarchy(copy);
             return map[original];
         }
@@ -376,9 +380,9 @@ namespace UnityEngine
             go.active = source.active;
             map[source] = go;
             Transform t = go.transform;
-            t.localPos = source.transform.localPos;
-            t.localRot = source.transform.localRot;
-            t.localScl = source.transform.localScl;
+            t.localPosition = source.transform.localPosition;
+            t.localRotation = source.transform.localRotation;
+            t.localScale = source.transform.localScale;
             map[source.transform] = t;
             foreach (Component c in source.components)
             {
@@ -438,6 +442,7 @@ namespace UnityEngine
         {
             MethodInfo m = FindMessage(target.GetType(), message);
             if (m == null) return;
+
             try { m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null); }
             catch (TargetInvocationException e)
             {
