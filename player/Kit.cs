@@ -56,14 +56,6 @@ public static class Kit
         return sphere;
     }
 
-    // Placeholder textures named name0, name1 ... for an array field.
-    public static Texture[] Textures(string name, int count)
-    {
-        Texture[] textures = new Texture[count];
-        for (int i = 0; i < count; i++) textures[i] = World.Texture(name + i);
-        return textures;
-    }
-
     public static Camera MainCamera(GameObject go)
     {
         go.tag = "MainCamera";

@@ -46,8 +46,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) { builders[name] = build; }
 
-        public static bool HasScene(string name) { return builders.ContainsKey(name); }
-
         /// <summary>Clears the world: every object goes, time, input and the random sequence start again.</summary>
         public static void Reset()
         {
@@ -73,12 +71,6 @@ namespace UnityEngine
             Random.Seed(1);
             Application.quitRequested = false;
             version++;
-        }
-
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
         }
 
         /// <summary>Loads a scene at once: the objects not kept go, the builder makes the new ones, Awake runs.</summary>
