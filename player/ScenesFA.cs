@@ -122,12 +122,10 @@ public static class ScenesFA
             a.point_TOL = tol;
             a.point_Left = Point("point_Left", new Vector3(-10f, 0f, 0f), go);
             a.point_Right = Point("point_Right", new Vector3(10f, 0f, 0f), go);
-            a.point_Front = Point("point_Front", new Vector3(0f, 0f, 10f), go);
-            a.point_Behind = Point("point_Behind", new Vector3(0f, 0f, -10f), go);
             a.point_Up = Point("point_Up", new Vector3(0f, 10f, 0f), go);
             a.point_Down = Point("point_Down", new Vector3(0f, -10f, 0f), go);
-            a.point_GunLeft = Point("point_GunLeft", new Vector3(-4f, 0f, 8f), go);
-            a.point_GunRight = Point("point_GunRight", new Vector3(4f, 0f, 8f), go);
+            a.point_GunLeft = Point("point_GunLeft", new Vector3(-4f, 0f, 16f), go);
+            a.point_GunRight = Point("point_GunRight", new Vector3(4f, 0f, 16f), go);
             a.point_Bomb = Point("point_Bomb", new Vector3(0f, -4f, 0f), go);
 
             Surface("Flap_L", -1, go);

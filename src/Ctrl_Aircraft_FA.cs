@@ -41,8 +41,6 @@ public class Ctrl_Aircraft_FA : MonoBehaviour
 
 	public Transform point_Left;
 	public Transform point_Right;
-	public Transform point_Front;
-	public Transform point_Behind;
 	public Transform point_Up;
 	public Transform point_Down;
 	public Transform point_GunLeft;

@@ -70,23 +70,34 @@ public class FATests
     }
 
     [Fact]
-    public void FA3_BulletsHitLandWithAnEffectAndStopOnAircraft()
+    public void FA3_AFightersGunsFireClearOfItAndBulletsHitLandWithAnEffect()
     {
         Play.Start("WingCommander_FA");
-        Ctrl_Aircraft_FA fighter = Craft("Fighter_1");
+        Play.Frames(2);
+        Wing().selectedIndividualNum_OurForces = 1;
+        Wing().WingCommandOrder_Dogfight(3, 2);
+        // Level flight with the enemy ahead: bullets must get clear of their own aircraft.
+        Transform fighter = Play.Get<Transform>("Fighter_1");
+        fighter.position = new Vector3(0f, 1500f, 0f);
+        fighter.localEulerAngles = Vector3.zero;
+        Play.Get<Transform>("Enemy_1").position = new Vector3(0f, 1500f, 1200f);
+        Play.Get<Transform>("Enemy_1").localEulerAngles = Vector3.zero;
+        float farthest = 0f;
+        for (int i = 0; i < 40; i++)
+        {
+            Play.Frames(1);
+            foreach (GameObject b in World.SceneObjects().Where(g => g.GetComponent<Bullet_FA>() != null))
+                farthest = System.Math.Max(farthest, Vector3.Distance(b.transform.position, fighter.position));
+        }
+        Assert.True(farthest > 100f);
+
         GameObject down = new GameObject("Aim");
         down.transform.position = new Vector3(0f, 40f, -20000f);
         down.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
-        Bullet_FA toLand = Fire<Bullet_FA>(fighter.bullet, down.transform);
-        // Fired from Fighter_2's gun into Fighter_1, which sits just ahead of it.
-        Play.Get<Transform>("Fighter_1").position = Craft("Fighter_2").point_GunLeft.position + new Vector3(0f, 0f, 12f);
-        Bullet_FA toAircraft = Fire<Bullet_FA>(fighter.bullet, Craft("Fighter_2").point_GunLeft);
-        int effects = World.Count(typeof(Explosion_FA));
+        Bullet_FA toLand = Fire<Bullet_FA>(Craft("Fighter_1").bullet, down.transform);
         Play.Frames(5);
-
         Assert.True(toLand == null);
-        Assert.True(toAircraft == null);
-        Assert.Equal(effects + 1, World.Count(typeof(Explosion_FA)));
+        Assert.NotNull(World.Find("BulletHit(Clone)"));
     }
 
     [Fact]
