@@ -70,10 +70,15 @@ public class FATests
     }
 
     [Fact]
-    public void FA3_AFightersGunsFireClearOfItAndBulletsHitLandWithAnEffect()
+    public void FA3_AFightersGunsFireClearOfItAndBulletsStopOnAircraftAndHitLand()
     {
         Play.Start("WingCommander_FA");
+        // Fired from Fighter_2's gun into Fighter_1, which sits just ahead of it.
+        Play.Get<Transform>("Fighter_1").position = Craft("Fighter_2").point_GunLeft.position + new Vector3(0f, 0f, 12f);
+        Bullet_FA toAircraft = Fire<Bullet_FA>(Craft("Fighter_1").bullet, Craft("Fighter_2").point_GunLeft);
         Play.Frames(2);
+        Assert.True(toAircraft == null);
+
         Wing().selectedIndividualNum_OurForces = 1;
         Wing().WingCommandOrder_Dogfight(3, 2);
         // Level flight with the enemy ahead: bullets must get clear of their own aircraft.
