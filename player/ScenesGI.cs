@@ -451,6 +451,11 @@ public static class ScenesGI
         landing.transform.localRotation = ToGerman;
         landing.isNormandyLandingEffect = true;
         landing.soldier_NormandyLanding = soldiers[2];
+        BGEffects_GI dogfight = Kit.Add<BGEffects_GI>(Kit.Obj("BGEffects_Dogfight", new Vector3(0f, 150f, 300f)));
+        dogfight.operatingProcess = 1;
+        dogfight.isAircraftDogfightEffect = true;
+        dogfight.aircraft_Player = Kit.Prefab("BG_US_Aircraft_GI");
+        dogfight.aircraft_Enemy = Kit.Prefab("BG_German_Aircraft_GI");
 
         GameObject backdrop = Kit.Obj("Background_GI", new Vector3(0f, 5f, 400f));
         Kit.Add<Background_GI>(backdrop);

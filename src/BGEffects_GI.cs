@@ -41,6 +41,10 @@ public class BGEffects_GI : MonoBehaviour
             limit_Generating = Random.Range(3, 5);
             wait_GenUnit = Random.Range(1f, 3f);
         }
+        if (isAircraftDogfightEffect) {
+            limit_Generating = Random.Range(3, 5);
+            wait_GenUnit = Random.Range(1f, 3f);
+        }
     }
 
     void DestroyEffect()
@@ -105,7 +109,8 @@ public class BGEffects_GI : MonoBehaviour
                 time_GenUnit += Time.deltaTime;
 
                 if (time_GenUnit > wait_GenUnit) {
-                    Instantiate(soldier_NormandyLanding, transform.position, transform.rotation);
+                    Instantiate(aircraft_Player, transform.position, transform.rotation);
+                    Instantiate(aircraft_Enemy, transform.position, transform.rotation);
                     limit_Generating--;
                     time_GenUnit = 0f;
                 }

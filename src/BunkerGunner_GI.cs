@@ -28,12 +28,11 @@ public class BunkerGunner_GI : MonoBehaviour
 
     void GunFire()
     {
-        waitGunfire = Random.Range(0.1f, 5f);
-
         timeGunfire += Time.deltaTime;
         if (timeGunfire > waitGunfire)
         {
             timeGunfire = 0f;
+            waitGunfire = Random.Range(0.1f, 5f);
 
             Instantiate(bullet, point_MuzzleFlash.position, point_MuzzleFlash.rotation);
             signal_Gunfire = true;

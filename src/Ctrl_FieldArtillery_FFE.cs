@@ -184,8 +184,11 @@ public class Ctrl_FieldArtillery_FFE : MonoBehaviour
 			{
 				if (GUI.RepeatButton(new Rect(Screen.width*14/15 - buttonSize*0.5f, Screen.height*14/30, buttonSize, buttonSize), image_ShellResupply, styleButton))
 				{
-					unityAds.signal_Resupply = 1;
-					unityAds.ShowAds();
+					if (signal_IsTestMode == 0)
+					{
+						unityAds.signal_Resupply = 1;
+						unityAds.ShowAds();
+					}
 				}
 				GUI.Label(new Rect(Screen.width*14/15 - sizeButton1.x*1f, Screen.height*13.5f/30, buttonSize, buttonSize), "Resupply", styleButton);
 			}

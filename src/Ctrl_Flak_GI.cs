@@ -155,7 +155,10 @@ public class Ctrl_Flak_GI : MonoBehaviour
 
             Instantiate(explosionEffect, transform.position, transform.rotation);
             Instantiate(burningEffect, transform.position, transform.rotation);
-            missionPlayManager.num_EnemyTroopsKilled += 4;
+            if (isEnemy)
+            {
+                missionPlayManager.num_EnemyTroopsKilled += 4;
+            }
             Destroy(gameObject, 21f);
         }
     }

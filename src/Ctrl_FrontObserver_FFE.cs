@@ -176,8 +176,10 @@ void OnGUI()
  if(opsManager.selectedPart==1){
  if(signal_IsLive==0){
   if(GUI.Button(new Rect(Screen.width*14/15 - buttonSize*0.5f, Screen.height*4/30, buttonSize, buttonSize), image_FORevival, styleButton)){
+  if(signal_IsTestMode==0){
   unityAds.signal_Revival = 1;
   unityAds.ShowRewardedAds();
+  }
   }
  }
  if(signal_IsLive==1){
@@ -215,8 +217,10 @@ void OnGUI()
  if(signal_IsUpgradedGun==0){
   GUI.Label(new Rect(Screen.width*8.5f/15f - sizeButton4.x*0.9f, Screen.height*23.5f/30f, buttonSize, buttonSize), "Upgrade", styleButton);
   if(GUI.Button(new Rect(Screen.width*8.5f/15f - buttonSize*0.5f, Screen.height*24/30, buttonSize, buttonSize), image_UpgradeGun, styleButton)){
+  if(signal_IsTestMode==0){
   unityAds.signal_UpgradeGun = 1;
   unityAds.ShowRewardedAds();
+  }
   }
  }
  if(signal_FireReady==1 && signal_BinocularsOn==0){
@@ -398,6 +402,7 @@ void Fire()
  }
  if(reservedBullet<=0){//fire over
  signal_FireReady=0;
+ if(signal_Fire==1){ Camera.main.fieldOfView = 60; }
  signal_Fire=0;
   muzzleFlash.SetActive(false);
  }

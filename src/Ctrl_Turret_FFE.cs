@@ -294,6 +294,7 @@ public class Ctrl_Turret_FFE : MonoBehaviour
     {
         if (signal_IsLive == 1)
         {
+            COT_Death = 1;
             OperationOn();
 
             if (signal_IsOnVehicle == 1)

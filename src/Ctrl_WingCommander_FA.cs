@@ -1189,8 +1189,8 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
         if (status_LandUnit[viewNum] == 1 && haveAirTarget_LandUnit[viewNum] == 0) {
             for (int j = 1; j < unitOn_LandUnit.Length; j++) {
                 if (status_LandUnit[j] == 1 && haveAirTarget_LandUnit[j] == 0) {
-                    myLandTargetID_Enemy[viewNum] = j;
-                    haveLandTarget_Enemy[viewNum] = 1;
+                    myLandTargetID_LandUnit[viewNum] = j;
+                    haveLandTargetID_LandUnit[viewNum] = 1;
                     myAirTargetID_LandUnit[j] = viewNum;
                     haveAirTarget_LandUnit[j] = 1;
                     break;
@@ -1202,7 +1202,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
     public void FindMyNewAirTarget_LandUnit(int viewNum) {
         int b = 0;
         for (int j = myLandTargetID_Enemy[viewNum] + 1; j < unitOn_LandUnit.Length; j++) {
-            if (status_LandUnit[j] == 1 && affiliatedGroup_LandUnit[myLandTargetID_Enemy[j]] == 1) {
+            if (status_LandUnit[j] == 1 && affiliatedGroup_LandUnit[j] == 1) {
                 myLandTargetID_Enemy[viewNum] = j;
                 haveLandTarget_Enemy[viewNum] = 1;
                 b = 1;
@@ -1211,7 +1211,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
         }
         if (b == 0) {
             for (int j = 1; j < unitOn_LandUnit.Length; j++) {
-                if (status_LandUnit[j] == 1 && affiliatedGroup_LandUnit[myLandTargetID_Enemy[j]] == 1) {
+                if (status_LandUnit[j] == 1 && affiliatedGroup_LandUnit[j] == 1) {
                     myLandTargetID_Enemy[viewNum] = j;
                     haveLandTarget_Enemy[viewNum] = 1;
                     b = 1;
@@ -1304,7 +1304,7 @@ public class Ctrl_WingCommander_FA : MonoBehaviour {
     public void WingCommander_OurForces() {
 
         //////////////////Return/////////////////
-        if (totalNum_OurForces > 0 && totalNum_Enemy > 0 && COT_Order_AllReturn_OurForces) {
+        if (COT_Order_AllReturn_OurForces) {
             WingCommandOrder_Return(1, 2);
             COT_Order_AllReturn_OurForces = false;
         }

@@ -131,8 +131,6 @@ public class MainClientManager_GI : MonoBehaviour {
 
                     soundOn = false;
 
-                    mainData.currentMissionNum = 1;
-
                     LoadMission(99);
 
                 }

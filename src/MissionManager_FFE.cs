@@ -118,10 +118,10 @@ public class MissionManager_FFE : MonoBehaviour
     {
         // Victory moves progress past this mission and defeat keeps it here: mission 4 writes 5 on
         // a win and 4 on a loss, into the Italy counter when nowPlayingItaly is nonzero. Final
-        // missions write nothing but still clear the guard.
+        // missions and test mode, which has no data manager, write nothing but still clear the guard.
         if (signal_MissionStatus == 1 && COT_MissionStatus == 1)
         {
-            if (thisMissionIsFinal == 0)
+            if (thisMissionIsFinal == 0 && signal_IsTestMode == 0)
             {
                 if (mainDataManager.nowPlayingItaly == 0)
                 {
@@ -137,7 +137,7 @@ public class MissionManager_FFE : MonoBehaviour
 
         if (signal_MissionStatus == -1 && COT_MissionStatus == 1)
         {
-            if (thisMissionIsFinal == 0)
+            if (thisMissionIsFinal == 0 && signal_IsTestMode == 0)
             {
                 if (mainDataManager.nowPlayingItaly == 0)
                 {

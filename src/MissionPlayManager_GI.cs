@@ -1278,8 +1278,8 @@ public class MissionPlayManager_GI : MonoBehaviour
 				if(time_Enemy > wait_Enemy)
 				{
 					// Random.Range with int arguments excludes the upper bound, so rand runs from
-					// 1 to 14, each value about 7% likely.
-					int rand = Random.Range(1, 15);
+					// 1 to 15, each value about 7% likely.
+					int rand = Random.Range(1, 16);
 					
 					// Each roll maps to one unit group gated by a minimum mission number. A roll
 					// whose gate fails falls through to the final else; for example, mission 1
@@ -1338,7 +1338,7 @@ public class MissionPlayManager_GI : MonoBehaviour
 						//Aircraft.
 						Instantiate(aircraft_German_Bf109, point_GermanBase.position, point_GermanBase.rotation);
 					}
-					else if(rand == 10 && thisMissionNum >= 3)
+					else if(rand == 15 && thisMissionNum >= 3)
 					{
 						Instantiate(tank_German_JagdPanzer, point_GermanBase.position, point_GermanBase.rotation);
 					}

@@ -1,7 +1,8 @@
 /*
  * Keeps the camera rig about 10 units above ground tagged "Land", easing toward that height each
  * frame. While shakeOn is set, it instead jitters around the last settled position with a decaying
- * offset. Shake only sets that offset, so shakeOn must also be set for it to show.
+ * offset. Shake sets that offset and ends the shake 0.5 s later, so shakeOn must also be set for it
+ * to show.
  */
 using UnityEngine;
 
@@ -26,6 +27,7 @@ public class MissionView_GI : MonoBehaviour {
 	public void Shake(Vector3 power){
 		
 		forcePower = -power;
+		Invoke("Release_ShakeOn",0.5f);
 	}
 
 	void AttachToLand(){
@@ -61,8 +63,6 @@ public class MissionView_GI : MonoBehaviour {
 												Mathf.Cos(Time.time * 80) * forcePower.y,
 												Mathf.Cos(Time.time * 80) * forcePower.z
 												 );
-
-			Invoke("Release_ShakeOn",0.5f);
 
 		}else{
 

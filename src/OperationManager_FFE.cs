@@ -212,9 +212,12 @@ public class OperationManager_FFE : MonoBehaviour
                     if (GUI.Button(new Rect(Screen.width / 15 - buttonSize * 0.5f, Screen.height * 24 / 30,
                             buttonSize, buttonSize), image_Reinforcements, styleButton))
                     {
-                        unityAds.signal_Reinforcement = 1;
-                        signal_LimitedReinforcement = 0;
-                        unityAds.ShowRewardedAds();
+                        if (signal_IsTestMode == 0)
+                        {
+                            unityAds.signal_Reinforcement = 1;
+                            signal_LimitedReinforcement = 0;
+                            unityAds.ShowRewardedAds();
+                        }
                     }
 
                     GUI.Label(new Rect(Screen.width * 9 / 120 - sizeButton3.x * 0.5f, Screen.height * 23.5f / 30f,

@@ -93,14 +93,17 @@ public class Rocket_FA : MonoBehaviour {
         // Kept tiny until Update widens it to 5 after waitReady seconds.
         gameObject.GetComponent<SphereCollider>().radius = 0.01f;
 
-        // Every tagged aircraft within 50 units is scanned and the last one processed sets side,
+        // Every tagged aircraft within 50 units is scanned and the nearest, the launcher, sets side,
         // number and order; each must carry Ctrl_Aircraft_FA.
         Collider[] cols = Physics.OverlapSphere(transform.position, 50);
+        float nearest = float.MaxValue;
 
         foreach (Collider o in cols)
         {
-            if (o.gameObject.tag == "OurForces" || o.gameObject.tag == "Enemy")
+            if ((o.gameObject.tag == "OurForces" || o.gameObject.tag == "Enemy") && Vector3.Distance(o.transform.position, transform.position) < nearest)
             {
+                nearest = Vector3.Distance(o.transform.position, transform.position);
+                type_Rocket = 0;
                 if (o.GetComponent<Ctrl_Aircraft_FA>().signal_IsEnemy == 0)
                 {
                     aircraftNum = o.GetComponent<Ctrl_Aircraft_FA>().viewNum_OurForces;

@@ -256,8 +256,12 @@ public class FATests
         Assert.Equal(new[] { 2 }, Enumerable.Range(0, 101).Where(i => wing.isLeader_Enemy[i] == 1));
 
         Crash("Fighter_6");
+        Crash("Enemy_2");
+        Play.Frames(1);
+        Crash("Enemy_3");
         Play.Frames(1);
         Assert.Equal(new[] { 1, 7, 27 }, Enumerable.Range(0, 101).Where(i => wing.isLeader_OurForces[i] == 1));
+        Assert.Equal(new[] { 4 }, Enumerable.Range(0, 101).Where(i => wing.isLeader_Enemy[i] == 1));
     }
 
     [Fact]
@@ -307,6 +311,25 @@ public class FATests
         Assert.Equal(0, wing.flightOrder_OurForces[2]);
         Assert.Equal(0, wing.haveAirTarget_OurForces[2]);
         Assert.Equal(0, Craft("Bomber_26").flightOrder);
+
+        // With no enemy left, return-all still reaches our aircraft.
+        wing.WingCommandOrder_FormationFlight(1, 2);
+        Play.Frames(1);
+        Assert.Equal(4, Craft("Fighter_2").flightOrder);
+        wing.COT_Order_AllReturn_OurForces = true;
+        Play.Frames(2);
+        Assert.False(wing.COT_Order_AllReturn_OurForces);
+        Assert.Equal(0, Craft("Fighter_2").flightOrder);
+
+        // A land unit keeps its target in its own entries; an enemy's new land target is one of ours.
+        wing.status_LandUnit[1] = 1;
+        wing.haveAirTarget_LandUnit[1] = 0;
+        wing.FindMyAirTarget_LandUnit(1);
+        Assert.Equal(1, wing.myLandTargetID_LandUnit[1]);
+        wing.status_LandUnit[2] = 1;
+        wing.affiliatedGroup_LandUnit[2] = 1;
+        wing.FindMyNewAirTarget_LandUnit(1);
+        Assert.Equal(2, wing.myLandTargetID_Enemy[1]);
     }
 
     [Fact]
@@ -319,6 +342,11 @@ public class FATests
         Rocket_FA theirs = Fire<Rocket_FA>(Craft("Enemy_3").rocket, Craft("Enemy_3").point_GunLeft);
         Assert.Equal(new object[] { 1, 6, 4, 0 }, new[] { "affiliatedGroup", "aircraftNum", "aircraftOrder", "type_Rocket" }.Select(f => Private(ours, f)));
         Assert.Equal(new object[] { 2, 3, 2, 1 }, new[] { "affiliatedGroup", "aircraftNum", "aircraftOrder", "type_Rocket" }.Select(f => Private(theirs, f)));
+
+        // An enemy close ahead of the launcher does not take its rocket over.
+        Play.Get<Transform>("Enemy_3").position = Craft("Fighter_6").point_GunRight.position + Craft("Fighter_6").transform.forward * 30f;
+        Rocket_FA close = Fire<Rocket_FA>(Craft("Fighter_6").rocket, Craft("Fighter_6").point_GunRight);
+        Assert.Equal(new object[] { 1, 6, 0 }, new[] { "affiliatedGroup", "aircraftNum", "type_Rocket" }.Select(f => Private(close, f)));
     }
 
     [Fact]

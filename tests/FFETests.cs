@@ -488,6 +488,26 @@ public class FFETests
         finally { initialized.SetValue(null, true); }
     }
 
+    // Test mode plays a mission without the menu's ads and data objects.
+    [Fact]
+    public void TestModeButtonsAndResultsNeedNoAdsOrDataManager()
+    {
+        Play.Start("Mission_02_FFE");
+        Play.Get<MissionManager_FFE>("MissionManager_FFE").signal_IsTestMode = 1;
+        Ops.signal_IsTestMode = 1;
+        typeof(OperationManager_FFE).GetField("unityAds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Ops, null);
+        Play.Frames(5);
+        Press("image_OperationMap_S");
+        for (int i = 0; i < 7; i++) Play.Get<Ctrl_Soldier_FFE>("Soldier_1st_" + i).hitpoint = 0;
+        Play.Frames(3);
+        Press("image_Reinforcements");
+        World.PressKey(KeyCode.F9);
+        Play.Frames(3);
+        Assert.True(Drawn("image_Victory"));
+        Assert.Equal(1, Data.currentMissionNum);
+        Assert.Empty(World.Errors);
+    }
+
     [Fact]
     public void FFE11_TutorialStepsFollowTheButtonsAndTheStarMarksTheNext()
     {

@@ -165,6 +165,15 @@ public class GIRulesTests
         Assert.Equal(0, Damage(german, "hitpoint", "GermanHE", 0));
         Assert.InRange(Damage(tank, "hitpoint", "GermanHE", 0), 35, 44);
         Assert.InRange(Damage(tank, "hitpoint", "GermanBullet", 2), 4, 8);
+
+        // A lost flak gun of our own counts no enemy kill.
+        Ctrl_Flak_GI flak = Play.Get<Ctrl_Flak_GI>("Flak_GI");
+        flak.isEnemy = false;
+        int killed = M.num_EnemyTroopsKilled;
+        Set(flak, "hitpoint", 0);
+        Play.Frames(1);
+        Assert.False(flak.isLive);
+        Assert.Equal(killed, M.num_EnemyTroopsKilled);
     }
 
     [Fact]

@@ -67,6 +67,9 @@ public class GITests
         finally { Environment.SetEnvironmentVariable("UNITY_PLATFORM", null); }
         Play.Click("image_ZombieButton");
         Assert.Equal("Mission_Zombie_GI", World.SceneName);
+        World.LoadScene("MainMenu_GI");
+        Play.Frames(1);
+        Assert.True(Drawn("image_ContinueButton"));
     }
 
     [Fact]
@@ -146,6 +149,15 @@ public class GITests
         Play.Start("Mission_Zombie_GI");
         Play.Frames(130);
         Assert.True(Count<Ctrl_Zombie_GI>() >= 1);
+
+        Play.Start("Mission_03_GI");
+        for (int i = 0; i < 100 && !World.SceneObjects().Any(g => g.name.StartsWith("German_JagdPanzer_GI")); i++)
+        {
+            Set(M, "time_Enemy", 10f);
+            M.total_German = 0;
+            Play.Frames(1);
+        }
+        Assert.Contains(World.SceneObjects(), g => g.name.StartsWith("German_JagdPanzer_GI"));
     }
 
     [Fact]
@@ -352,6 +364,9 @@ public class GITests
     {
         Play.Start("Mission_01_GI");
         Play.Frames(160);
+        int aircraft = World.SceneObjects().Count(g => g.name.StartsWith("BG_US_Aircraft_GI"));
+        Assert.InRange(aircraft, 1, 4);
+        Assert.Equal(aircraft, World.SceneObjects().Count(g => g.name.StartsWith("BG_German_Aircraft_GI")));
         BGEffects_GI level2 = Play.Get<BGEffects_GI>("BGEffects_US_2");
         int waiting = F<int>(level2, "limit_Generating");
         Assert.True(F<int>(Play.Get<BGEffects_GI>("BGEffects_US_1"), "limit_Generating") < waiting);
