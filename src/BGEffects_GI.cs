@@ -37,11 +37,7 @@ public class BGEffects_GI : MonoBehaviour
             limit_Generating = Random.Range(3, 5);
             wait_GenUnit = Random.Range(1f, 3f);
         }
-        if (isEnemyTroopsEffect) {
-            limit_Generating = Random.Range(3, 5);
-            wait_GenUnit = Random.Range(1f, 3f);
-        }
-        if (isAircraftDogfightEffect) {
+        if (isEnemyTroopsEffect || isAircraftDogfightEffect) {
             limit_Generating = Random.Range(3, 5);
             wait_GenUnit = Random.Range(1f, 3f);
         }

@@ -100,9 +100,10 @@ public class Rocket_FA : MonoBehaviour {
 
         foreach (Collider o in cols)
         {
-            if ((o.gameObject.tag == "OurForces" || o.gameObject.tag == "Enemy") && Vector3.Distance(o.transform.position, transform.position) < nearest)
+            float distance = Vector3.Distance(o.transform.position, transform.position);
+            if ((o.gameObject.tag == "OurForces" || o.gameObject.tag == "Enemy") && distance < nearest)
             {
-                nearest = Vector3.Distance(o.transform.position, transform.position);
+                nearest = distance;
                 type_Rocket = 0;
                 if (o.GetComponent<Ctrl_Aircraft_FA>().signal_IsEnemy == 0)
                 {
