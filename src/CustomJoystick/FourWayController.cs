@@ -21,19 +21,18 @@ namespace CustomJoystick
 		{
 			var inputVector = new Vector3(CnControls.CnInputManager.GetAxis("Horizontal"), 0f, CnControls.CnInputManager.GetAxis("Vertical"));
 			// Inputs with squared length under 0.00001 leave the object still.
-			if(Mathf.Abs(inputVector.sqrMagnitude) >= 0.00001f)
+			if(inputVector.sqrMagnitude >= 0.00001f)
 			{
 				Vector3 closestVector = directionalVectors[0];
-				float closestRadian = Vector3.Dot(inputVector, closestVector);
+				float closestDot = Vector3.Dot(inputVector, closestVector);
 
 				for(int i = 1; i < directionalVectors.Length; i++)
 				{
-					float currentRadian = Vector3.Dot(inputVector, directionalVectors[i]);
-					float comparisonOperator = currentRadian - closestRadian;
-					if(comparisonOperator > 0)
+					float currentDot = Vector3.Dot(inputVector, directionalVectors[i]);
+					if(currentDot > closestDot)
 					{
 						closestVector = directionalVectors[i];
-						closestRadian = currentRadian;
+						closestDot = currentDot;
 					}
 				}
 
