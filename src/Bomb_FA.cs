@@ -142,9 +142,10 @@ public class Bomb_FA : MonoBehaviour
 
 		if (aircraftOrder == 2 || aircraftOrder == 3) 
 		{
-			// The code compares the target's distance to points 10 units above and below the bomb.
-			// A positive X rotation tips the nose toward whichever side is nearer, at 50 degrees
-			// per second. Equal distances give no pitch change.
+			// The code compares the target's distance to points 10 units above and below the bomb
+			// and pitches the nose toward the nearer one at 50 degrees per second: positive X when
+			// the lower point is nearer, negative X when the upper one is. Equal distances give no
+			// pitch change.
 			if (Vector3.Distance (vTarget, transform.TransformPoint (Vector3.up * 10)) > Vector3.Distance (vTarget, transform.TransformPoint (Vector3.up * -10))) {
 				transform.Rotate (Time.deltaTime * 50, 0, 0);
 			}

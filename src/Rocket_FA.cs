@@ -82,9 +82,9 @@ public class Rocket_FA : MonoBehaviour {
         pos_View = GameObject.Find("MainView_FA").GetComponent<Transform>();
 
         // Adds scatter to the Euler angles: X by -1.1 to 0.9 degrees, Y by -0.2 to 0.2.
-        float horizontalValue = Random.Range(-1.1f, 0.9f);
-        float verticalValue = Random.Range(-0.2f, 0.2f);
-        transform.localEulerAngles += new Vector3(horizontalValue, verticalValue, 0.0f);
+        float rvx = Random.Range(-1.1f, 0.9f);
+        float rvy = Random.Range(-0.2f, 0.2f);
+        transform.localEulerAngles += new Vector3(rvx, rvy, 0.0f);
 
         rocketSoundSource = gameObject.AddComponent<AudioSource>();
         rocketSoundSource.clip = rocketSoundClip;
