@@ -2,7 +2,8 @@
  * Decides when a combat mission is won or lost, draws the result image, spawns the mission intro
  * and records campaign progress. Start waits 1.7 seconds before arming both the status check and
  * the intro. After that, each FixedUpdate checks unit counts from OperationManager_FFE, spawns the
- * intro once and, on the first result, writes the next mission number into MainDataManager_FFE.
+ * intro once and, on the first result, writes the mission reached into MainDataManager_FFE: the
+ * next one after a victory, this one after a defeat.
  * MissionClientUI_FFE reads the finished and status flags to offer its confirm button.
  */
 using UnityEngine;

@@ -37,7 +37,7 @@ public class OperationManager_FFE : MonoBehaviour
     public int count_CheckPoint = 1;//現在の作戦地図上にセットされているチェックポイント数（初期数は１）
     public float operationMapZoom = 5000f;//作戦地図の図郭ズーム値
     public int signal_ShowTimeOfFlight;//機器への飛翔時間の提示（非表示０、表示１）
-    public int signal_IsTestMode;//テストモードか否か（テストモード：０、テストモードでない１）
+    public int signal_IsTestMode;//テストモードか否か（テストモードでない：０、テストモード：１）
     public int num_AvailableQF = 30;//QFの搭載可能数（初期数は３０発）
     public int num_AvailableTF = 12;//TFの搭載可能数（初期数は１２発）
     public Texture image_FrontObserver;//GUI前方観測員のイメージ

@@ -22,10 +22,8 @@ public class Tank_3rd_PositionFlag_FFE : MonoBehaviour
 
 	void AttachToLand()
 	{
-		var ray = transform.TransformPoint (Vector3.forward * 1.5f + Vector3.up * 350);
-
 		RaycastHit hit;
-		if (Physics.Raycast (ray, transform.up * -1, out hit, 1500) ||
+		if (Physics.Raycast (transform.TransformPoint (Vector3.forward * 1.5f + Vector3.up * 350), transform.up * -1, out hit, 1500) ||
 		    Physics.Raycast (transform.TransformPoint (Vector3.forward * -1.5f + Vector3.up * 350), transform.up * -1, out hit, 1500)) {
 
 			if (hit.collider.gameObject.CompareTag ("Land")) {

@@ -45,8 +45,8 @@ public class Tutorial_FFE : MonoBehaviour
             if (opsManager.selectedPart == 2)
             {
                 // The zoom shrinks by 0.35 per OnGUI call, and IMGUI makes several calls per
-                // frame. Starting from 3 it goes 2.65, 2.3, 1.95, 1.6, 1.25, 0.9 and is then
-                // clamped to 1, and the prompt shows from 1.25 on.
+                // frame. The map sets it to 13, so it goes on down to 1.45, 1.1 and 0.75 and is
+                // then clamped to 1, and the prompt shows from 1.45 on.
                 if (zoomEffect > 1f)
                 {
                     zoomEffect -= 0.35f;
