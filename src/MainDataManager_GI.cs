@@ -44,17 +44,9 @@ public class MainDataManager_GI : MonoBehaviour {
 
         FileStream file = File.Create(Application.persistentDataPath + "/playerInfo.dat");
 
-        MissionData_GI data = new MissionData_GI();
-
-
-
-        data.missionNumInfo_GI = currentMissionNum;
-
-
-
         BinaryWriter writer = new BinaryWriter(file);
 
-        writer.Write(data.missionNumInfo_GI);
+        writer.Write(currentMissionNum);
 
         writer.Close();
 

@@ -1,6 +1,6 @@
 /*
- * Initializes Unity Ads with a platform-specific game ID and hands out reinforcements once a
- * rewarded video ends. Callers set inMission and one or more add flags, then call ShowRewardedAds.
+ * Initializes Unity Ads with a platform-specific game ID and hands out reinforcements once an ad
+ * ends. Callers set inMission and one or more add flags, then call ShowAds (or ShowRewardedAds).
  * The shared callback grants every flagged reinforcement on Finished, all but the British tank on
  * Skipped, and none on Failed. It clears the flags and inMission in each case.
  */
