@@ -9,7 +9,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 	public int signal_IsCAS;
 	public GameObject explosion;
 
-	int id;
+	int myTargetID;
 	int signal_HaveTarget;
 
 	float velocityAircraft = 5.5f;
@@ -330,7 +330,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 						Vector3.Distance (transform.position, opsManager.unitTransform_German [i].position) < fireRange) {
 				
 						signal_HaveTarget = 1;
-						id = i;
+						myTargetID = i;
 					}
 				}
 			}
@@ -342,7 +342,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 						Vector3.Distance (opsManager.selectedTargetPosition, opsManager.unitTransform_German [i].position) < fireRange * 0.025f) {
 
 						signal_HaveTarget = 1;
-						id = i;
+						myTargetID = i;
 					}
 				}
 
@@ -353,7 +353,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 							Vector3.Distance (opsManager.selectedTargetPosition, opsManager.unitTransform_German [i].position) < fireRange * 0.05f) {
 
 							signal_HaveTarget = 1;
-							id = i;
+							myTargetID = i;
 						}
 					}
 				}
@@ -365,7 +365,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 							Vector3.Distance (opsManager.selectedTargetPosition, opsManager.unitTransform_German [i].position) < fireRange) {
 
 							signal_HaveTarget = 1;
-							id = i;
+							myTargetID = i;
 						}
 					}
 				}
@@ -380,7 +380,7 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 					Vector3.Distance (transform.position, opsManager.unitTransform_US [i].position) < fireRange) {
 
 					signal_HaveTarget = 1;
-					id = i;
+					myTargetID = i;
 				}
 			}
 		}
@@ -391,8 +391,8 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 	{
 		if (signal_IsEnemy == 0) 
 		{
-			if (opsManager.isLive_German [id] == 1) {
-				point_FlightPoint_Target = opsManager.unitTransform_German [id].position;
+			if (opsManager.isLive_German [myTargetID] == 1) {
+				point_FlightPoint_Target = opsManager.unitTransform_German [myTargetID].position;
 			}
 			else {
 				signal_HaveTarget = 0;
@@ -400,8 +400,8 @@ public class Ctrl_Aircraft_FFE : MonoBehaviour
 		} 
 		else 
 		{
-			if (opsManager.isLive_US [id] == 1) {
-				point_FlightPoint_Target = opsManager.unitTransform_US [id].position;
+			if (opsManager.isLive_US [myTargetID] == 1) {
+				point_FlightPoint_Target = opsManager.unitTransform_US [myTargetID].position;
 			}
 			else {
 				signal_HaveTarget = 0;

@@ -23,8 +23,8 @@ public class Ctrl_Soldier_FFE : MonoBehaviour
     public int id;
 
     /// <summary>
-    /// Awake registers any value other than 0 as German, while OperationOn, TacticalMovements'
-    /// callers and Update test for 1 explicitly.
+    /// Awake registers any value other than 0 as German, while OperationOn and Update test for 1
+    /// explicitly.
     /// </summary>
     public int signal_IsEnemy;  //0:US, 1:German
 
