@@ -1,15 +1,5 @@
 using UnityEngine;
 
-public class Propeller_GI : MonoBehaviour
-{
-    private int Speed = 1600;
-
-    void Update()
-    {
-        this.transform.Rotate(new Vector3(0, 0, 1) * Time.deltaTime * Speed);
-    }
-}
-
 public class ReinforcementsTrap_GI : MonoBehaviour
 {
     public bool soldier_Trap;
@@ -87,10 +77,4 @@ public class ReinforcementsTrap_GI : MonoBehaviour
             }
         }
     }
-}
-
-public class UnitInformation_GI : MonoBehaviour
-{
-    public bool isSoldier;
-    public bool isTank;
 }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UnitInformation_GI : MonoBehaviour
+{
+    public bool isSoldier;
+    public bool isTank;
+}
