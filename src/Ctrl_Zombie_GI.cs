@@ -559,7 +559,7 @@ public class Ctrl_Zombie_GI : MonoBehaviour {
 	}
 
 	// ------------------------------------------------------------
-	void Deactive_HaveMyTarget(){
+	void Deactivate_HaveMyTarget(){
 		haveMyTarget = false;
 		inMyTarget = false;
 	}
@@ -602,7 +602,7 @@ public class Ctrl_Zombie_GI : MonoBehaviour {
 			// Target On
 			if (other.gameObject.CompareTag("OurForces")){
 				inMyTarget = true;
-				Invoke ("Deactive_HaveMyTarget", 5f);
+				Invoke ("Deactivate_HaveMyTarget", 5f);
 
 
 				unitHP -= Random.Range (1, 5);
